@@ -130,4 +130,10 @@ namespace Com.Cyvavel.GalleryCreator
         }
         #endregion
     }
+
+    public enum PreferredFileFormat
+    {
+        INI,
+        XML
+    }
 }
