@@ -174,13 +174,15 @@ namespace Com.Cyvavel.GalleryCreator
             string basFileName = fileName;
 			if (basFileName.StartsWith(userSettings.ImagePrefix, true, null))
 				basFileName = basFileName.Remove(0, userSettings.ImagePrefix.Length);
-			string pathOfThumb = targetDir + "\\" + userSettings.ThumbnailPrefix + basFileName;
-			string pathOfImag  = targetDir + "\\" + userSettings.ImagePrefix + basFileName;
+			string pathOfThumb = userSettings.ThumbnailPrefix + basFileName;
+			string pathOfImag  = userSettings.ImagePrefix + basFileName;
 			if (userSettings.FilenameToLowerCase)
 			{
 				pathOfThumb = pathOfThumb.ToLower();
 				pathOfImag  = pathOfImag.ToLower();
 			}
+			pathOfThumb = targetDir + Path.DirectorySeparatorChar + pathOfThumb;
+			pathOfImag  = targetDir + Path.DirectorySeparatorChar + pathOfImag;
 
 			// Create thumbnail image
             Size sizeThumb = new Size((int)spnThumbWidth.Value, (int)spnThumbHeight.Value);
