@@ -37,6 +37,8 @@ namespace Com.Cyvavel.GalleryCreator
             foreach (SettingsProperty setting in collection)
             {
                 SettingsPropertyValue value = new SettingsPropertyValue(setting);
+                // Výchozí hodnota, aby se neprázdná uložila i nenačtená vlastnost
+                value.SerializedValue = setting.DefaultValue;
                 value.IsDirty = false;
                 values.Add(value);
             }
