@@ -123,7 +123,6 @@ namespace Com.Cyvavel.GalleryCreator
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.CancelButton = this.buCancel;
 			this.ClientSize = new System.Drawing.Size(333, 72);
-			this.ControlBox = false;
 			this.Controls.Add(this.buCancel);
 			this.Controls.Add(this.laMessage);
 			this.Controls.Add(this.pbProgress);
