@@ -37,7 +37,7 @@ namespace Com.Cyvavel.GalleryCreator
             foreach (SettingsProperty setting in collection)
             {
                 SettingsPropertyValue value = new SettingsPropertyValue(setting);
-                // Výchozí hodnota, aby se neprázdná uložila i nenačtená vlastnost
+                // Výchozí hodnota; bez ní by Mono nečtenou vlastnost uložilo prázdnou
                 value.SerializedValue = setting.DefaultValue;
                 value.IsDirty = false;
                 values.Add(value);
