@@ -298,7 +298,8 @@ namespace Com.Cyvavel.GalleryCreator
 
             // Načtení souboru s daty alba jako XML dokumentu
             XmlDocument xmlDoc = new XmlDocument();
-            xmlDoc.Load(xmlSource);
+            using (xmlSource)
+                xmlDoc.Load(xmlSource);
 
             // Načtení hlavní sekce
             try
@@ -580,7 +581,8 @@ namespace Com.Cyvavel.GalleryCreator
                 if (savingProgress != null)
                     savingProgress.Value++;
             }
-            xmlDoc.Save(xmlFile);
+            using (xmlFile)
+                xmlDoc.Save(xmlFile);
             changed = false;
 
             if (savingProgress != null)

@@ -98,6 +98,9 @@ namespace Com.Cyvavel.GalleryCreator
             Assert.Equal(0, saved.SavingProgress.Value);
 
             Album loaded = new Album(album);
+            // Uložené i načtené soubory už nesmí zůstat otevřené
+            foreach (string file in Directory.GetFiles(album))
+                File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
             Assert.Equal(saved.NameCz, loaded.NameCz);
             Assert.Equal(saved.NameEn, loaded.NameEn);
             Assert.Equal(saved.Date, loaded.Date);
