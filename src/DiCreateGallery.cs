@@ -232,7 +232,7 @@ namespace Com.Cyvavel.GalleryCreator
 			}
 
 			// Create the resized image
-			Image imgNew = new Bitmap(W, H, img.PixelFormat);
+			Image imgNew = new Bitmap(W, H, PixelFormat.Format24bppRgb);
 			Graphics g = Graphics.FromImage(imgNew);
 			g.CompositingQuality = CompositingQuality.HighQuality;
 			g.PixelOffsetMode    = PixelOffsetMode.Half;

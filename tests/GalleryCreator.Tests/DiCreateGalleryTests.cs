@@ -66,6 +66,19 @@ namespace Com.Cyvavel.GalleryCreator
         }
 
         [Fact]
+        public void CreateResizesGrayscalePhotos()
+        {
+            // Šedotónový JPEG se načte s indexovanými barvami
+            string path = Path.Combine(source, "seda.jpg");
+            File.WriteAllBytes(path, Convert.FromBase64String("/9j/4AAQSkZJRgABAQAAAQABAAD/2wBDAP//////////////////////////////////////////////////////////////////////////////////////wAALCACCAIIBAREA/8QAFAABAAAAAAAAAAAAAAAAAAAAAP/EABQQAQAAAAAAAAAAAAAAAAAAAAD/2gAIAQEAAD8AAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAP//Z"));
+            File.SetLastWriteTime(path, photoDate);
+            Directory.CreateDirectory(target);
+
+            Invoke("MakeImagesForAFile", path, "seda.jpg", target, null);
+            AssertImage("tn_seda.jpg", 120, 120);
+        }
+
+        [Fact]
         public void CreateStopsWhenStornoIsPressed()
         {
             MakePhoto("a.jpg", 60, 90);
