@@ -56,7 +56,7 @@ namespace Com.Cyvavel.GalleryCreator
 		}
 
 		/// <summary>
-		/// Pravda, jakmile bylo stisknuto tlačítko Storno
+		/// Pravda, jakmile bylo stisknuto tlačítko Storno nebo zavřeno okno
 		/// </summary>
 		public static bool Cancelled
 		{
@@ -79,6 +79,12 @@ namespace Com.Cyvavel.GalleryCreator
 
 		// Přerušení práce
 		private void buCancel_Click(object sender, System.EventArgs e)
+		{
+			cancelled = true;
+		}
+
+		// Zavření okna křížkem přeruší práci stejně jako Storno
+		private void DiProgress_FormClosed(object sender, FormClosedEventArgs e)
 		{
 			cancelled = true;
 		}
@@ -134,6 +140,7 @@ namespace Com.Cyvavel.GalleryCreator
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Průběh";
+			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.DiProgress_FormClosed);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 

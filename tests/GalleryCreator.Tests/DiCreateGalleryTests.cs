@@ -78,15 +78,24 @@ namespace Com.Cyvavel.GalleryCreator
             AssertImage("tn_seda.jpg", 120, 120);
         }
 
-        [Fact]
-        public void CreateStopsWhenStornoIsPressed()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void CreateStopsWhenStornoIsPressedOrTheWindowClosed(bool closeWindow)
         {
             MakePhoto("a.jpg", 60, 90);
             MakePhoto("b.jpg", 60, 90);
             Directory.CreateDirectory(target);
             // Storno se stiskne, až okno průběhu zpracuje své události
             dialog.Show();
-            dialog.BeginInvoke(new MethodInvoker(() => ((Button)Application.OpenForms["DiProgress"].Controls["buCancel"]).PerformClick()));
+            dialog.BeginInvoke(new MethodInvoker(() =>
+            {
+                Form progress = Application.OpenForms["DiProgress"];
+                if (closeWindow)
+                    progress.Close();
+                else
+                    ((Button)progress.Controls["buCancel"]).PerformClick();
+            }));
 
             Assert.False((bool)Invoke("CreateAllFiles", source, target));
             Assert.Empty(Directory.GetFiles(target));
