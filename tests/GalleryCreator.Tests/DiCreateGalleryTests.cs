@@ -86,7 +86,7 @@ namespace Com.Cyvavel.GalleryCreator
             MakePhoto("a.jpg", 60, 90);
             MakePhoto("b.jpg", 60, 90);
             Directory.CreateDirectory(target);
-            // Storno se stiskne, až okno průběhu zpracuje své události
+            // Storno se stiskne (nebo se okno zavře), až okno průběhu zpracuje své události
             dialog.Show();
             dialog.BeginInvoke(new MethodInvoker(() =>
             {
