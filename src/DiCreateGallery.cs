@@ -171,18 +171,18 @@ namespace Com.Cyvavel.GalleryCreator
 			Image img = Image.FromFile(filePath);
 			sizeOriginalImage = img.Size;
 
-            string basFileName = fileName;
-			if (basFileName.StartsWith(userSettings.ImagePrefix, true, null))
-				basFileName = basFileName.Remove(0, userSettings.ImagePrefix.Length);
-			string pathOfThumb = userSettings.ThumbnailPrefix + basFileName;
-			string pathOfImag  = userSettings.ImagePrefix + basFileName;
+            string baseFileName = fileName;
+			if (baseFileName.StartsWith(userSettings.ImagePrefix, true, null))
+				baseFileName = baseFileName.Remove(0, userSettings.ImagePrefix.Length);
+			string pathOfThumb = userSettings.ThumbnailPrefix + baseFileName;
+			string pathOfImage = userSettings.ImagePrefix + baseFileName;
 			if (userSettings.FilenameToLowerCase)
 			{
 				pathOfThumb = pathOfThumb.ToLower();
-				pathOfImag  = pathOfImag.ToLower();
+				pathOfImage = pathOfImage.ToLower();
 			}
 			pathOfThumb = targetDir + Path.DirectorySeparatorChar + pathOfThumb;
-			pathOfImag  = targetDir + Path.DirectorySeparatorChar + pathOfImag;
+			pathOfImage = targetDir + Path.DirectorySeparatorChar + pathOfImage;
 
 			// Create thumbnail image
             Size sizeThumb = new Size((int)spnThumbWidth.Value, (int)spnThumbHeight.Value);
@@ -190,7 +190,7 @@ namespace Com.Cyvavel.GalleryCreator
 
 			// Create normal size image
 			Size sizeLarge = new Size((int) spnPhotoWidth.Value, (int)spnPhotoHeight.Value);
-			bool success = ResizeAnImage(ref img, sizeLarge, pathOfImag, filePath);
+			bool success = ResizeAnImage(ref img, sizeLarge, pathOfImage, filePath);
 
 			// cleanup
 			img.Dispose();
