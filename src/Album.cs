@@ -169,7 +169,7 @@ namespace Com.Cyvavel.GalleryCreator
                         date = System.IO.File.GetLastWriteTime(file).ToShortDateString();
 
                     // Pokud je to fotka v albu
-                    if (photoName.StartsWith(new UserSettings().ImagePrefix, StringComparison.OrdinalIgnoreCase))
+                    if (photoName.StartsWith(userSettings.ImagePrefix, StringComparison.OrdinalIgnoreCase))
                     {
                         // Vytvoříme objekt fotky
                         Photo photo = new Photo(file);
@@ -243,7 +243,7 @@ namespace Com.Cyvavel.GalleryCreator
                 IConfigSource source = (sourceCz != null ? sourceCz : sourceEn);
                 for (int i = 0; i < source.Configs.Count; i++)
                 {
-                    if (source.Configs[i].Name.StartsWith(new UserSettings().ImagePrefix, StringComparison.OrdinalIgnoreCase))
+                    if (source.Configs[i].Name.StartsWith(userSettings.ImagePrefix, StringComparison.OrdinalIgnoreCase))
                     {
                         // Hledání fotografie v seznamu fotek alba
                         Photo photo = GetPhotoByFileName(source.Configs[i].Name);
